@@ -709,6 +709,7 @@ public class MenuCharacterSelect : IMenu
 	
 	private void FacebookButtonPress()
 	{
+		FacebookLogin();
 	}
 	
 	private void FacebookLogin()
