@@ -128,6 +128,12 @@ public class Host
 		}
 	}
 	
+	// The model shown in the menu, or null.
+	public GameObject Preview
+	{
+		get { return All(Menu.Panel).FirstOrDefault(o => o.animation != null); }
+	}
+	
 	public string Screen()
 	{
 		if(!Menu.IsPanelShowing())
@@ -145,7 +151,7 @@ public class Host
 			+ (o.activeSelf ? " owned" : "")
 			+ (o.transform.parent.GetChild(1).gameObject.activeSelf ? " equipped" : ""));
 		
-		GameObject preview = All(Menu.Panel).FirstOrDefault(o => o.animation != null);
+		GameObject preview = Preview;
 		string model = preview == null ? "none" : preview.name + (Menu.BikeScroll.activeSelf
 			? " turned to " + preview.transform.localRotation.eulerAngles.y
 			: " playing " + preview.animation.lastPlayed);

@@ -57,7 +57,7 @@ public abstract class MenuTest : IDisposable
 	
 	protected GameObject Preview
 	{
-		get { return host.Menu.Panel.transform.Cast<Transform>().Select(t => t.gameObject).FirstOrDefault(o => o.animation != null); }
+		get { return host.Preview; }
 	}
 	
 	public void Dispose()
