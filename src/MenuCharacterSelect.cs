@@ -433,7 +433,7 @@ public class MenuCharacterSelect : IMenu
 		PriceOrEquipped2.text = PriceOrEquipped.text;
 	}
 	
-	private void MakeCharacter(int id, int costume)
+	private void MakeCharacter(int id, int costume, bool fromTab = false)
 	{
 		SetEquipText(id, costume, true);
 		if(bikeOrCharacter != null)
@@ -443,14 +443,15 @@ public class MenuCharacterSelect : IMenu
 		}
 		
 		// A different item or costume clears the manager's cached models and becomes the new
-		// selection. Selecting the same pair again is treated as a second tap and equips it.
+		// selection. Selecting the same pair again is treated as a second tap and equips it; a tab
+		// switch rebuilding the same pair equips nothing.
 		if(id != prevCharSelected || costume != prevCharacterCostumeSelected)
 		{
 			CharacterBikeManager.ClearCharacters();
 			prevCharSelected = id;
 			prevCharacterCostumeSelected = costume;
 		}
-		else if(id == prevCharSelected && costume == prevCharacterCostumeSelected)
+		else if(id == prevCharSelected && costume == prevCharacterCostumeSelected && !fromTab)
 		{
 			EquipOnPress(true);
 		}
@@ -504,7 +505,7 @@ public class MenuCharacterSelect : IMenu
 		}
 	}
 	
-	private void MakeBike(int id, int costume)
+	private void MakeBike(int id, int costume, bool fromTab = false)
 	{
 		// Bikes have no selectable costumes here, so every outfit toggle is switched off and
 		// hidden before the bike is built.
@@ -528,7 +529,8 @@ public class MenuCharacterSelect : IMenu
 			prevBikeSelected = id;
 			prevBikeCostumeSelected = costume;
 		}
-		else if(id == prevBikeSelected && costume == prevBikeCostumeSelected)
+		// A tab switch rebuilding the same bike only refreshes it, and its ticks, when it is equipped.
+		else if(id == prevBikeSelected && costume == prevBikeCostumeSelected && (!fromTab || WingsData.GetDataForID(id).IsEquipped))
 		{
 			EquipOnPress(true);
 		}
@@ -599,7 +601,8 @@ public class MenuCharacterSelect : IMenu
 			MakeBike
 			(
 				prevBikeSelected >= 0 ? prevBikeSelected : 0, 
-				prevBikeCostumeSelected >= 0 ? prevBikeCostumeSelected : 0
+				prevBikeCostumeSelected >= 0 ? prevBikeCostumeSelected : 0,
+				true
 			);
 		}
 		else
@@ -607,7 +610,8 @@ public class MenuCharacterSelect : IMenu
 			MakeBike
 			(
 				PlayerData.BikeSelected, 
-				prevBikeCostumeSelected >= 0 ? prevBikeCostumeSelected : 0
+				prevBikeCostumeSelected >= 0 ? prevBikeCostumeSelected : 0,
+				true
 			);
 		}
 	}
@@ -656,11 +660,11 @@ public class MenuCharacterSelect : IMenu
 		// locked. The costume index is kept in both cases.
 		if(CharacterData.GetDataForID(tempId).IsUnlocked(prevCharacterCostumeSelected >= 0 ? prevCharacterCostumeSelected : 0))
 		{
-			MakeCharacter(prevCharSelected >= 0 ? prevCharSelected : 0, prevCharacterCostumeSelected >= 0 ? prevCharacterCostumeSelected : 0);
+			MakeCharacter(prevCharSelected >= 0 ? prevCharSelected : 0, prevCharacterCostumeSelected >= 0 ? prevCharacterCostumeSelected : 0, true);
 		}
 		else
 		{
-			MakeCharacter(PlayerData.CharacterSelected, prevCharacterCostumeSelected >= 0 ? prevCharacterCostumeSelected : 0);
+			MakeCharacter(PlayerData.CharacterSelected, prevCharacterCostumeSelected >= 0 ? prevCharacterCostumeSelected : 0, true);
 		}
 	}
 	

@@ -52,12 +52,18 @@ public class RuleTests : MenuTest
 	}
 	
 	[Fact]
-	public void SwitchingTabsShowsABrowsedItemThatIsOwned()
+	public void SwitchingTabsShowsABrowsedItemThatIsOwnedWithoutEquippingIt()
 	{
+		CharacterData.GetDataForID(1).UnlockAndSelect(0);
 		WingsData.GetDataForID(1).UnlockAndSelect();
 		Open();
-		Tap("Bikes", "BubblesBike", "Characters", "Bikes");
+		Tap("Bubbles", "Bikes", "BubblesBike", "Characters");
+		Assert.Contains("Bubbles: Equip\n", Screen);
+		Assert.Contains("Preview: Characters/Bubbles_0", Screen);
+		Tap("Bikes");
 		
+		Assert.Contains("Bubbles' Bike: Equip\n", Screen);
 		Assert.Contains("Preview: Bikes/BubblesBike_0", Screen);
+		Assert.Equal((1, 1), (PlayerData.CharacterSelected, PlayerData.BikeSelected));
 	}
 }
